@@ -227,30 +227,30 @@ namespace UnityEngine
             foreach (GameObject root in objects.Where(o => o.transform.parent == null && o.activeSelf).ToList()) Awaken(root);
         }
 
-        /// <summary>Holds the key for the given frames, then lets it go on the next.</summary>
-        public static void Press(KeyCode key, int frames)
+        /// <summary>Holds the key down from the next frame on, or lets it go on the next frame.</summary>
+        public static void Hold(KeyCode key, bool down)
         {
-            Input.held.Add(key);
-            for (int i = 0; i < frames; i++) Frame();
-            Input.held.Remove(key);
-            Input.released.Add(key);
-            Frame();
-            Input.released.Remove(key);
+            if (down) Input.held.Add(key);
+            else if (Input.held.Remove(key)) Input.released.Add(key);
         }
 
-        public static void Frame()
+        /// <summary>Runs one frame; true when a scene asked for during it was loaded at its end.</summary>
+        public static bool Frame()
         {
             Time.deltaTime = frameLength * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour b in Live().Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
             foreach (MonoBehaviour b in Live()) if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
+            Input.released.Clear();
             foreach (var c in coroutines.ToList())
             {
                 if (Time.time < c.at) continue;
                 coroutines.Remove(c);
                 Resume(c.owner, c.routine);
             }
-            if (pending != null) Load(pending);
+            if (pending == null) return false;
+            Load(pending);
+            return true;
         }
 
         static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy)
