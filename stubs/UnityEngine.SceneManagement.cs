@@ -8,6 +8,6 @@ namespace UnityEngine.SceneManagement
         public static (string name, System.Action build)[] scenesInBuild;
 
         public static void LoadScene(string sceneName) => Engine.pending = sceneName;
-        public static void LoadSceneAsync(string sceneName) => Engine.pending = sceneName;
+        public static void LoadSceneAsync(string sceneName) => LoadScene(sceneName);
     }
 }

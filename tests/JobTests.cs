@@ -67,8 +67,9 @@ public class JobTests : GameTest
     public void J06_Ads()
     {
         string printed = PlayThroughAds();
-        foreach (string ad in new[] { "banner", "at MainMenu", "at Play", "at LevelSelection", "at Pause", "at Restart", "at LevelComplete" })
-            Assert.Contains("ads: " + (ad == "banner" ? "banner" : "ad asked for " + ad), printed);
+        Assert.Contains("ads: banner asked for", printed);
+        foreach (string at in new[] { "MainMenu", "Play", "LevelSelection", "Pause", "Restart", "LevelComplete" })
+            Assert.Contains("ads: ad asked for at " + at, printed);
     }
 
     [Fact]

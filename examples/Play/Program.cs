@@ -44,9 +44,10 @@ public static class Play
         if (words[0] == "key")
         {
             // Held for one frame, let go on the next.
-            Engine.Hold(Enum.Parse<KeyCode>(words[1]), true);
+            var key = Enum.Parse<KeyCode>(words[1]);
+            Engine.Hold(key, true);
             Engine.Frame();
-            Engine.Hold(Enum.Parse<KeyCode>(words[1]), false);
+            Engine.Hold(key, false);
             Engine.Frame();
         }
         else if (words[0] == "wait")
