@@ -112,8 +112,9 @@ public static class Play
             string path = Path(o.transform);
             now[path] = o.activeSelf ? "shown" : "hidden";
             if (!o.activeInHierarchy) continue;
-            if (o.transform.position.ToString() != Vector3.zero.ToString()) now[path + " position"] = o.transform.position.ToString();
-            if (o.transform.localEulerAngles.ToString() != Vector3.zero.ToString()) now[path + " rotation"] = o.transform.localEulerAngles.ToString();
+            string position = o.transform.position.ToString(), rotation = o.transform.localEulerAngles.ToString(), zero = Vector3.zero.ToString();
+            if (position != zero) now[path + " position"] = position;
+            if (rotation != zero) now[path + " rotation"] = rotation;
             foreach (Component c in o.GetComponents<Component>())
             {
                 string value = c switch
