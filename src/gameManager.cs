@@ -229,6 +229,10 @@ public class gameManager : MonoBehaviour
 
     public void levelComplete()
     {
+        // The finish trigger fires once for each player collider that enters it; only the first
+        // completes the level.
+        if (missionCompleted) return;
+        missionCompleted = true;
         StartCoroutine("MissionCompleted");
     }
 

@@ -285,7 +285,7 @@ public class JobTests : GameTest
     public void J24_Win()
     {
         Open("TownRoad", ("Level Number", 1), ("Level Completed", 1), ("Cash", 100), ("Sound", 1));
-        Do("levelComplete.OnTriggerEnter PlayerCar");
+        Do("levelComplete.OnTriggerEnter PlayerCar", "levelComplete.OnTriggerEnter PlayerCar");
         Assert.Equal((600, 2, false), (PlayerPrefs.GetInt("Cash"), PlayerPrefs.GetInt("Level Completed"), Shown("NextLevel")));
         Do("wait 1");
         Assert.Equal((true, false, 0f, 0f), (Shown("NextLevel"), Shown("Final"), Time.timeScale, AudioListener.volume));
