@@ -17,7 +17,7 @@ public class gameplayUIController : MonoBehaviour
     private void Update()
     {
         // GetKey is true on every frame the key is held. isPause keeps the dialog from being
-        // reopened each frame.
+        // reopened each frame until Resume clears it.
         if (Input.GetKey(KeyCode.Escape) && !this.isPause)
         {
             this.dialogManager.LoadDialogBox(0);
@@ -46,6 +46,7 @@ public class gameplayUIController : MonoBehaviour
         this.buttonClick();
         Time.timeScale = 1f;
         this.dialogManager.UnLoadDialogBox(0);
+        this.isPause = false;
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             GameObject.FindWithTag("BGS").GetComponent<AudioSource>().Play();

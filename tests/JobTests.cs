@@ -337,6 +337,8 @@ public class JobTests : GameTest
         Open("TownRoad", ("Level Number", 1));
         Do("key Escape");
         Assert.Equal((true, true, false), (Shown("PauseMenu"), Shown("Resume"), Shown("HUD")));
+        Do("gameplayUIController.Resume", "key Escape");
+        Assert.Equal((true, false), (Shown("PauseMenu"), Shown("HUD")));
     }
 
     [Fact]

@@ -38,7 +38,7 @@ public class RuleTests : GameTest
     {
         Open("TownRoad", ("Level Number", 1));
         Engine.Hold(KeyCode.Escape, true);
-        Do("wait 0.1", "gameplayUIController.Resume", "wait 0.1");
+        Do("wait 0.1", "gameManager.Resume", "wait 0.1");
         Engine.Hold(KeyCode.Escape, false);
         Assert.Equal((false, true), (Shown("PauseMenu"), Shown("HUD")));
     }
