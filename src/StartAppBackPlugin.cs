@@ -13,7 +13,7 @@ public class StartAppBackPlugin : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        if (Input.GetKeyUp(KeyCode.Escape) && !StartAppWrapper.onBackPressed(base.gameObject.name))
+        if (Input.GetKeyUp(KeyCode.Escape) && !StartAppWrapper.onBackPressed(gameObject.name))
         {
             this.exit();
         }

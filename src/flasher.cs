@@ -9,24 +9,24 @@ public class flasher : MonoBehaviour
 
     private void Update()
     {
-        if (base.GetComponent<SpriteRenderer>())
+        if (GetComponent<SpriteRenderer>())
         {
             // Renderer.material gives this renderer its own material instance, so other objects
             // sharing the material are not tinted.
-            base.GetComponent<SpriteRenderer>().material.color = Color.Lerp(Color.grey, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
+            GetComponent<SpriteRenderer>().material.color = Color.Lerp(Color.grey, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
         }
-        if (base.GetComponent<MeshRenderer>())
+        if (GetComponent<MeshRenderer>())
         {
-            base.GetComponent<MeshRenderer>().material.color = Color.Lerp(Color.red, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
+            GetComponent<MeshRenderer>().material.color = Color.Lerp(Color.red, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
         }
-        if (base.GetComponent<Light>())
+        if (GetComponent<Light>())
         {
-            base.GetComponent<Light>().color = Color.Lerp(Color.red, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
+            GetComponent<Light>().color = Color.Lerp(Color.red, Color.yellow, Mathf.PingPong(Time.time * this.speed, 1f));
         }
-        if (base.GetComponent<CanvasGroup>())
+        if (GetComponent<CanvasGroup>())
         {
             // Alpha stays between 0.4 and 1, so the group never fully disappears.
-            base.GetComponent<CanvasGroup>().alpha = Mathf.Lerp(0.4f, 1f, Mathf.PingPong(Time.time * this.speed, 1f));
+            GetComponent<CanvasGroup>().alpha = Mathf.Lerp(0.4f, 1f, Mathf.PingPong(Time.time * this.speed, 1f));
         }
     }
 }

@@ -29,7 +29,7 @@ public class gameplayUIController : MonoBehaviour
     {
         this.buttonClick();
         // Level Number is 1-based, matching the level select screen.
-        UnityEngine.PlayerPrefs.SetInt("Level Number", UnityEngine.PlayerPrefs.GetInt("Level Number") + 1);
+        PlayerPrefs.SetInt("Level Number", PlayerPrefs.GetInt("Level Number") + 1);
         this.loading.SetActive(true);
     }
 
@@ -85,11 +85,11 @@ public class gameplayUIController : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
-            base.gameObject.GetComponent<AudioSource>().Play();
+            gameObject.GetComponent<AudioSource>().Play();
         }
         else
         {
-            base.gameObject.GetComponent<AudioSource>().Stop();
+            gameObject.GetComponent<AudioSource>().Stop();
         }
     }
 }

@@ -44,7 +44,7 @@ public class levelManager1 : MonoBehaviour
         {
             // The AudioSource is added only when sound is on. With sound off, one must already
             // exist, because buttonClick and BackToMainMenu use it either way.
-            base.gameObject.AddComponent<AudioSource>();
+            gameObject.AddComponent<AudioSource>();
         }
         this.LevelsUnlocking();
         // Next stays disabled until levelSetting picks a level.
@@ -130,13 +130,13 @@ public class levelManager1 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
-            base.GetComponent<AudioSource>().clip = this.btnClickSound;
-            base.GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().clip = this.btnClickSound;
+            GetComponent<AudioSource>().Play();
         }
         else
         {
-            base.GetComponent<AudioSource>().clip = this.btnClickSound;
-            base.GetComponent<AudioSource>().Stop();
+            GetComponent<AudioSource>().clip = this.btnClickSound;
+            GetComponent<AudioSource>().Stop();
         }
     }
 
@@ -144,13 +144,13 @@ public class levelManager1 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
-            base.GetComponent<AudioSource>().clip = this.backbuttonsound;
-            base.GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().clip = this.backbuttonsound;
+            GetComponent<AudioSource>().Play();
         }
         else
         {
-            base.GetComponent<AudioSource>().clip = this.backbuttonsound;
-            base.GetComponent<AudioSource>().Stop();
+            GetComponent<AudioSource>().clip = this.backbuttonsound;
+            GetComponent<AudioSource>().Stop();
         }
 
         if (Application.platform == RuntimePlatform.Android)
