@@ -83,13 +83,11 @@ public class MainMenuController : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
-            AudioSource aud = gameObject.GetComponent<AudioSource>();
-            aud.Play();
+            gameObject.GetComponent<AudioSource>().Play();
         }
         if (PlayerPrefs.GetInt("Sound") == 0)
         {
-            AudioSource aud = gameObject.GetComponent<AudioSource>();
-            aud.Stop();
+            gameObject.GetComponent<AudioSource>().Stop();
         }
 
     }
